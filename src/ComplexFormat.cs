@@ -1,0 +1,11 @@
+namespace ABCDmatrix
+{
+	/// <summary>
+	/// MagnitudePhase comes first, so it is the zero value.
+	/// </summary>
+	public enum ComplexFormat
+	{
+		MagnitudePhase,
+		RealImaginary
+	}
+}
