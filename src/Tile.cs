@@ -194,10 +194,10 @@ namespace ABCDmatrix
                 case NetworkType.Transformer:
                     gr.DrawImage(tilebitmaps.Transformer, tileBox);break;
 
-                case NetworkType.Pi:
+                case NetworkType.PiNet:
                     gr.DrawImage(tilebitmaps.Pi_Net, tileBox);break;
 
-                case NetworkType.Tee:
+                case NetworkType.TeeNet:
                     gr.DrawImage(tilebitmaps.Tee_Net, tileBox);break;
 
                 case NetworkType.ABCDparam:
@@ -500,9 +500,8 @@ namespace ABCDmatrix
         }
 
         /// <summary>
-        /// Reads a Touchstone two-port file and appends its points to tile.ParamList. Nothing is
-        /// cleared first, so reading again duplicates the points. Returns false on a type mismatch
-        /// or bad data.
+        /// Reads a Touchstone two-port file into tile.ParamList, replacing the points it held.
+        /// Returns false on a type mismatch or bad data.
         /// </summary>
         public static bool ReadS2PFile(Tile tile, String fileSpec)
         {
@@ -595,6 +594,8 @@ namespace ABCDmatrix
 
                 // get reference resistance from file
                 tile.ReferenceResistance = Convert.ToDouble(item[5]);
+
+                tile.ParamList.Clear();
 
                 //get the first data line from the s2p file
                 netString = file.ReadLine();
