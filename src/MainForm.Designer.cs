@@ -37,9 +37,12 @@ namespace ABCDmatrix
             this.pasteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.loadS2PFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.analysisToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.runToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.boardPanel = new System.Windows.Forms.Panel();
             this.tilePropertyGrid = new System.Windows.Forms.PropertyGrid();
             this.analysisPropertyGrid = new System.Windows.Forms.PropertyGrid();
+            this.zedGraphControl1 = new ZedGraph.ZedGraphControl();
             this.menuStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -48,7 +51,8 @@ namespace ABCDmatrix
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
             this.editToolStripMenuItem,
-            this.tileToolStripMenuItem});
+            this.tileToolStripMenuItem,
+            this.analysisToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Size = new System.Drawing.Size(1172, 24);
@@ -108,6 +112,19 @@ namespace ABCDmatrix
             this.loadS2PFileToolStripMenuItem.Text = "&Load S2P file...";
             this.loadS2PFileToolStripMenuItem.Click += new System.EventHandler(this.loadS2PFileToolStripMenuItem_Click);
             // 
+            // analysisToolStripMenuItem
+            // 
+            this.analysisToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.runToolStripMenuItem});
+            this.analysisToolStripMenuItem.Name = "analysisToolStripMenuItem";
+            this.analysisToolStripMenuItem.Text = "&Analysis";
+            // 
+            // runToolStripMenuItem
+            // 
+            this.runToolStripMenuItem.Name = "runToolStripMenuItem";
+            this.runToolStripMenuItem.Text = "&Run";
+            this.runToolStripMenuItem.Click += new System.EventHandler(this.runToolStripMenuItem_Click);
+            // 
             // boardPanel
             // 
             this.boardPanel.BackColor = System.Drawing.Color.White;
@@ -133,6 +150,13 @@ namespace ABCDmatrix
             this.analysisPropertyGrid.Size = new System.Drawing.Size(300, 380);
             this.analysisPropertyGrid.TabIndex = 3;
             // 
+            // zedGraphControl1
+            // 
+            this.zedGraphControl1.Location = new System.Drawing.Point(0, 494);
+            this.zedGraphControl1.Name = "zedGraphControl1";
+            this.zedGraphControl1.Size = new System.Drawing.Size(860, 300);
+            this.zedGraphControl1.TabIndex = 4;
+            // 
             // MainForm
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
@@ -140,6 +164,7 @@ namespace ABCDmatrix
             this.Controls.Add(this.boardPanel);
             this.Controls.Add(this.tilePropertyGrid);
             this.Controls.Add(this.analysisPropertyGrid);
+            this.Controls.Add(this.zedGraphControl1);
             this.Controls.Add(this.menuStrip1);
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "MainForm";
@@ -162,8 +187,11 @@ namespace ABCDmatrix
         private System.Windows.Forms.ToolStripMenuItem pasteToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem tileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem loadS2PFileToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem analysisToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem runToolStripMenuItem;
         private System.Windows.Forms.Panel boardPanel;
         private System.Windows.Forms.PropertyGrid tilePropertyGrid;
         private System.Windows.Forms.PropertyGrid analysisPropertyGrid;
+        private ZedGraph.ZedGraphControl zedGraphControl1;
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
+using ZedGraph;
 
 namespace ABCDmatrix
 {
@@ -25,6 +26,13 @@ namespace ABCDmatrix
                 tiles.Add(new Tile(NetworkType.Empty));
             }
             analysisPropertyGrid.SelectedObject = analysis;
+
+            GraphPane pane = zedGraphControl1.GraphPane;
+            pane.Title.Text = "Analysis";
+            pane.XAxis.Title.Text = "Frequency, Hz";
+            pane.YAxis.Title.Text = "Magnitude, real part, power ratio";
+            pane.Y2Axis.Title.Text = "Phase in degrees, imaginary part";
+            pane.Y2Axis.IsVisible = true;
         }
 
         private void boardPanel_Paint(object sender, PaintEventArgs e)
@@ -135,6 +143,28 @@ namespace ABCDmatrix
                     tilePropertyGrid.Refresh();
                 }
             }
+        }
+
+        private void runToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            List<LineItem> curves = Analysis.Run(tiles, analysis);
+            if (curves == null)
+            {
+                return;
+            }
+            GraphPane pane = zedGraphControl1.GraphPane;
+            pane.CurveList.Clear();
+            pane.CurveList.AddRange(curves);
+            pane.XAxis.Type = AxisTypeOf(analysis.FrequencyAxisFormat);
+            pane.YAxis.Type = AxisTypeOf(analysis.YAxisFormat);
+            pane.Y2Axis.Type = AxisTypeOf(analysis.Y2AxisFormat);
+            zedGraphControl1.AxisChange();
+            zedGraphControl1.Invalidate();
+        }
+
+        static AxisType AxisTypeOf(AxisFormat format)
+        {
+            return format == AxisFormat.Logarithmic ? AxisType.Log : AxisType.Linear;
         }
     }
 }

@@ -70,5 +70,17 @@ namespace ABCDmatrix
         {
             return (Complex.One / scale) * set;
         }
+
+        // matrix product, for a chain of ABCD matrices
+        public static ParameterSet operator *(ParameterSet left, ParameterSet right)
+        {
+            ParameterSet point = new ParameterSet();
+            point.frequency = left.frequency;
+            point.P11A = left.P11A * right.P11A + left.P12B * right.P21C;
+            point.P12B = left.P11A * right.P12B + left.P12B * right.P22D;
+            point.P21C = left.P21C * right.P11A + left.P22D * right.P21C;
+            point.P22D = left.P21C * right.P12B + left.P22D * right.P22D;
+            return point;
+        }
     }
 }

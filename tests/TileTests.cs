@@ -9,7 +9,8 @@ namespace ABCDmatrix.Tests
 {
     public class TileTests
     {
-        static List<Tile> Board()
+        // 24 empty tiles, as the main window starts
+        internal static List<Tile> Board()
         {
             List<Tile> tiles = new List<Tile>();
             for (int i = 0; i < 24; i++)
