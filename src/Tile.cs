@@ -1113,9 +1113,9 @@ namespace ABCDmatrix
                     double ReactanceSecondary = LuHy_VF * R_Zreal_TrRatio * R_Zreal_TrRatio;
                     double w = 2 * Math.PI * Frequency;
 
-                    Complex Z11 = new Complex(0, w * 1e-5 * (ReactanceLuHy - ReactancePrime));
-                    Complex Z12 = new Complex(0, w * 1e-5 * (ReactanceSecondary - ReactancePrime));
-                    Complex ZLm = new Complex(0, w * 1e-5 * (ReactancePrime));
+                    Complex Z11 = new Complex(0, w * 1e-6 * (ReactanceLuHy - ReactancePrime));
+                    Complex Z12 = new Complex(0, w * 1e-6 * (ReactanceSecondary - ReactancePrime));
+                    Complex ZLm = new Complex(0, w * 1e-6 * (ReactancePrime));
 
                     // ZLm is zero when k, the turns ratio or the inductance is zero. Every element
                     // then divides by zero.

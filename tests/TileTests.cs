@@ -134,9 +134,9 @@ namespace ABCDmatrix.Tests
             tile = new Tile(NetworkType.ShuntYserRLC) { R_Zreal_TrRatio = 50, LuHy_VF = 1 };
             AssertAbcd(tile.ExtractABCD(1e6, false), 1, 0, 0, 0, 0.019689, -0.002474, 1, 0);
 
-            // ideal transformer, turns ratio 2, 10 uH, k = 1
+            // ideal transformer, turns ratio 2, 10 uH, k = 1: the magnetizing arm is 2 x 10 uH, j125.66 ohms
             tile = new Tile(NetworkType.Transformer) { R_Zreal_TrRatio = 2, LuHy_VF = 10, Cablek1Freq_TransfK = 1 };
-            AssertAbcd(tile.ExtractABCD(1e6, false), 0.5, 0, 0, 0, 0, -0.000796, 2, 0);
+            AssertAbcd(tile.ExtractABCD(1e6, false), 0.5, 0, 0, 0, 0, -0.007958, 2, 0);
         }
 
         [Fact]
