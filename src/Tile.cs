@@ -144,10 +144,10 @@ namespace ABCDmatrix
         [Category("Component Parameter"), Description("Stub termination resistance (real part), Ohms")]
         public double StubTermR { get; set; }
 
-        [Category("Component Parameter"), Description("Stub termination reactance, Ohms")]
+        [Category("Component Parameter"), Description("Stub termination series inductance, uHy")]
         public double StubTermLuHy { get; set; }
 
-        [Category("Component Parameter"), Description("Stub termination reactance, Ohms")]
+        [Category("Component Parameter"), Description("Stub termination shunt capacitance, pF")]
         public double StubTermCpF { get; set; }
 
         [Category("Component Parameter"), Description("The loss per meter/sqrt(hz) for transmission line")]
@@ -1176,9 +1176,7 @@ namespace ABCDmatrix
             {
                 return Complex.Zero;   // short termination
             }
-            // The 1e-5 factor is applied to the product of frequency and inductance as given. The
-            // source comment says uH and MHz.
-            double X = 2 * Math.PI * frequency * stubTermLuHy * 1.0E-5;   // uH and MHz
+            double X = 2 * Math.PI * frequency * stubTermLuHy * 1.0E-6;   // uH and Hz
             Complex Z = new Complex(stubTermR, X);
             // Zero capacitance means no shunt capacitor, so the series R+jX is returned as it is.
             if (stubTermCpF == 0)
@@ -1187,7 +1185,7 @@ namespace ABCDmatrix
             }
             // have everything for a capacitor termination, so compute real part of Z
             Complex Y = Complex.One / Z;   // get Admittance
-            double B = -2 * Math.PI * frequency * stubTermCpF * 1.0E-11;
+            double B = 2 * Math.PI * frequency * stubTermCpF * 1.0E-12;   // pF and Hz
             Y = Y + new Complex(0, B);
             Z = Complex.One / Y;   // get impedance
             return (Z);

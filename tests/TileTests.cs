@@ -157,6 +157,14 @@ namespace ABCDmatrix.Tests
             AssertAbcd(stub.ExtractABCD(1e8, false), 1, 0, 0, 0, 0, -0.02, 1, 0);
             stub.BlockType = NetworkType.SeriesStub;
             AssertAbcd(stub.ExtractABCD(1e8, false), 1, 0, 0, 50, 0, 0, 1, 0);
+
+            // a stub of no length is its termination: at 1 MHz, 1 uH (j6.2832 ohms) across 1000 pF
+            // (j0.0062832 S) is -j0.152872 S
+            stub.BlockType = NetworkType.ShuntStub;
+            stub.Cpf_LenMeters = 0;
+            stub.StubTermLuHy = 1;
+            stub.StubTermCpF = 1000;
+            AssertAbcd(stub.ExtractABCD(1e6, false), 1, 0, 0, 0, 0, -0.152872, 1, 0);
         }
 
         [Fact]
