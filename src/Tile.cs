@@ -223,15 +223,17 @@ namespace ABCDmatrix
                     throw new ArgumentException("Tile.Draw: invalid network element type");
             }
 
-            // The selected tile gets a thicker 3 px frame. The pens created here are not disposed.
+            // The selected tile gets a thicker 3 px frame.
             if (Select)
             {
-                gr.DrawRectangle(new Pen(Color.Black, 3),
-                    tileBox);
+                using (Pen framePen = new Pen(Color.Black, 3))
+                {
+                    gr.DrawRectangle(framePen, tileBox);
+                }
             }
             else
             {
-                gr.DrawRectangle(new Pen(Color.Black), tileBox);
+                gr.DrawRectangle(Pens.Black, tileBox);
             }
         }
 
@@ -404,7 +406,9 @@ namespace ABCDmatrix
                     ShuntRite.Y += cellHeight + cellVspace;
                 }
             }
- 
+            greypen.Dispose();
+            bluepen.Dispose();
+            redpen.Dispose();
         }
 
         /// <summary>
