@@ -546,6 +546,14 @@ namespace ABCDmatrix
                     }
                 }
 
+                // a file with no option line names no units, type or format
+                if (netString == null || !netString.StartsWith("#"))
+                {
+                    MessageBox.Show("Error - no option line (#) in S2P file.", "Data format error in s2p file - cannot continue",
+                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
+
                 // parse the option line
                 item = netString.Split(splitter, StringSplitOptions.RemoveEmptyEntries);
 
@@ -703,11 +711,11 @@ namespace ABCDmatrix
                                 point.P22D.imag = Convert.ToDouble(item[8]);
                             } // end RI
                         }
-                        catch (FormatException)
+                        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
                         {
                             //debug display a formatting error
                             StringBuilder outString = new StringBuilder("Input line from s2p file: \n\r");
-                            for (int i = 0; i < 9; i++)
+                            for (int i = 0; i < item.Length; i++)
                             {
                                 outString.AppendFormat("   parameter {0}:\t {1}\n\r", i, item[i]);
                             }
