@@ -1165,7 +1165,7 @@ namespace ABCDmatrix
             }
             catch (ArgumentException e)
             {
-                MessageBox.Show("Error calculating concatenated matrix transfer function: \n\r", e.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Error calculating concatenated matrix transfer function: \n\r" + e.Message, "Analysis", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ParameterSet point = new ParameterSet();
                 point.frequency = -1.0;
                 point.P11A = Complex.One;
