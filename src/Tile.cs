@@ -911,15 +911,15 @@ namespace ABCDmatrix
                     double loss = CableSet.LossDB(Frequency, Cpf_LenMeters, Cablek1Freq_TransfK, Cablek2sqrtFreq);
 
                     // convert from dB
-                    double b10 = 10 * Math.Log10(Math.E * Math.E);
-                    loss = loss / b10;
+                    double dBPerNeper = 10 * Math.Log10(Math.E * Math.E);
+                    loss = loss / dBPerNeper;
 
 
                     // frequency dependent Beta
-                    double const_150 = 2.99792458e8;
+                    double speedOfLight = 2.99792458e8;
                     // Beta here is the total electrical length in radians over the whole line, not
                     // per metre. For example, 1 m at 100 MHz with VF 1 gives about 2.096 rad.
-                    double Beta = 2 * Math.PI * Frequency * Cpf_LenMeters / (const_150 * LuHy_VF);
+                    double Beta = 2 * Math.PI * Frequency * Cpf_LenMeters / (speedOfLight * LuHy_VF);
 
                     // gamma*d complex product
                     Complex gammaD = new Complex(loss, Beta);
