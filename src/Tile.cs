@@ -937,11 +937,11 @@ namespace ABCDmatrix
                     {
                         // generalized stub termination to RLC f-dependent component
 
-                        Complex TermZo = ComputeStubTermZ(StubTermR, StubTermLuHy, StubTermCpF, Frequency);
-                        Complex Yin = Zo_line * (TermZo + Zo_line * Complex.Tanh(gammaD)) / (Zo_line + TermZo * Complex.Tanh(gammaD));
+                        Complex TermZ = ComputeStubTermZ(StubTermR, StubTermLuHy, StubTermCpF, Frequency);
+                        Complex Zin = Zo_line * (TermZ + Zo_line * Complex.Tanh(gammaD)) / (Zo_line + TermZ * Complex.Tanh(gammaD));
                         P0 = Complex.One;
                         P1 = Complex.Zero;
-                        P2 = Complex.One / Yin;
+                        P2 = Complex.One / Zin;
                         P3 = Complex.One;
                     }
 
@@ -949,10 +949,10 @@ namespace ABCDmatrix
                     {
                         // general termination that can be f-dependent complex RLC
 
-                        Complex TermZo = ComputeStubTermZ(StubTermR, StubTermLuHy, StubTermCpF, Frequency);
+                        Complex TermZ = ComputeStubTermZ(StubTermR, StubTermLuHy, StubTermCpF, Frequency);
                         // A series stub enters the chain as a series impedance in B. A and D are 1
                         // and C is 0.
-                        Complex Zin = Zo_line * (TermZo + Zo_line * Complex.Tanh(gammaD)) / (Zo_line + TermZo * Complex.Tanh(gammaD));
+                        Complex Zin = Zo_line * (TermZ + Zo_line * Complex.Tanh(gammaD)) / (Zo_line + TermZ * Complex.Tanh(gammaD));
                         P0 = Complex.One;
                         P1 = Zin;
                         P2 = Complex.Zero;
