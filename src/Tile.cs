@@ -1120,14 +1120,14 @@ namespace ABCDmatrix
                     // C = 1/(j*w*Lm)
                     // D = 1+((L/N-Lm)/Lm) = 1+(L/N)/Lm - 1 = (L/N)/Lm
 
-                    double ReactancePrime = Cablek1Freq_TransfK * R_Zreal_TrRatio * LuHy_VF;
-                    double ReactanceLuHy = LuHy_VF;
-                    double ReactanceSecondary = LuHy_VF * R_Zreal_TrRatio * R_Zreal_TrRatio;
+                    double MagnetizingLuHy = Cablek1Freq_TransfK * R_Zreal_TrRatio * LuHy_VF;
+                    double PrimaryLuHy = LuHy_VF;
+                    double SecondaryLuHy = LuHy_VF * R_Zreal_TrRatio * R_Zreal_TrRatio;
                     double w = 2 * Math.PI * Frequency;
 
-                    Complex Z11 = new Complex(0, w * 1e-6 * (ReactanceLuHy - ReactancePrime));
-                    Complex Z12 = new Complex(0, w * 1e-6 * (ReactanceSecondary - ReactancePrime));
-                    Complex ZLm = new Complex(0, w * 1e-6 * (ReactancePrime));
+                    Complex Z11 = new Complex(0, w * 1e-6 * (PrimaryLuHy - MagnetizingLuHy));
+                    Complex Z12 = new Complex(0, w * 1e-6 * (SecondaryLuHy - MagnetizingLuHy));
+                    Complex ZLm = new Complex(0, w * 1e-6 * (MagnetizingLuHy));
 
                     // ZLm is zero when k, the turns ratio or the inductance is zero. Every element
                     // then divides by zero.
