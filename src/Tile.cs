@@ -747,9 +747,9 @@ namespace ABCDmatrix
             Zo.real = ReferenceResistance;
             Zo.imag = 0.0;
 
-            double inductorOhms;
-            double capacitorfarads;
-            double inductorRadians;
+            double inductorSusceptance;
+            double capacitorImag;
+            double inductorReactance;
             double Result;
 
             double ResistOhms;
@@ -981,16 +981,15 @@ namespace ABCDmatrix
                     {
                         // Inductive susceptance is -1/(wL), with L converted from uH by the 1e6
                         // factor. For example, 1 uH at 1 MHz gives about -0.159 S.
-                        inductorOhms = -1e6 / (2 * Math.PI * Frequency * LuHy_VF);
+                        inductorSusceptance = -1e6 / (2 * Math.PI * Frequency * LuHy_VF);
                     }
                     else
                     {
-                        inductorOhms = 0.0;
+                        inductorSusceptance = 0.0;
                     }
                     // Capacitive susceptance is wC, with C converted from pF by the 1e12 factor.
-                    // The variable name notwithstanding, the result is in siemens.
-                    capacitorfarads = 2 * Math.PI * Frequency * Cpf_LenMeters / 1e12;
-                    Result = capacitorfarads + inductorOhms;
+                    capacitorImag = 2 * Math.PI * Frequency * Cpf_LenMeters / 1e12;
+                    Result = capacitorImag + inductorSusceptance;
 
                     Admittance.real = ResistOhms;
                     Admittance.imag = Result;
@@ -1009,20 +1008,20 @@ namespace ABCDmatrix
                     ResistOhms = R_Zreal_TrRatio;
                     // Series reactance is wL, with L converted from uH. For example, 1 uH at 1 MHz
                     // gives about 6.28 ohms.
-                    inductorRadians = 2 * Math.PI * Frequency * LuHy_VF / 1e6;
+                    inductorReactance = 2 * Math.PI * Frequency * LuHy_VF / 1e6;
 
                     // A zero capacitance is skipped, not treated as an open. This keeps a plain R
                     // or RL series element usable.
                     if (Cpf_LenMeters != 0)
                     {
-                        capacitorfarads = -1 / (2 * Math.PI * Frequency * Cpf_LenMeters / 1e12);
+                        capacitorImag = -1 / (2 * Math.PI * Frequency * Cpf_LenMeters / 1e12);
                     }
                     else
                     {
-                        capacitorfarads = 0;
+                        capacitorImag = 0;
                     }
 
-                    Result = inductorRadians + capacitorfarads;
+                    Result = inductorReactance + capacitorImag;
 
                     P0 = Complex.One;
                     P1 = new Complex(ResistOhms, Result);
@@ -1044,14 +1043,14 @@ namespace ABCDmatrix
 
                     if (LuHy_VF != 0.0)
                     {
-                        inductorOhms = -1e6 / (2 * Math.PI * Frequency * LuHy_VF);
+                        inductorSusceptance = -1e6 / (2 * Math.PI * Frequency * LuHy_VF);
                     }
                     else
                     {
-                        inductorOhms = 0.0;
+                        inductorSusceptance = 0.0;
                     }
-                    capacitorfarads = 2 * Math.PI * Frequency * Cpf_LenMeters / 1e12;
-                    Result = inductorOhms + capacitorfarads;
+                    capacitorImag = 2 * Math.PI * Frequency * Cpf_LenMeters / 1e12;
+                    Result = inductorSusceptance + capacitorImag;
 
                     Admittance.real = ResistOhms;
                     Admittance.imag = Result;
@@ -1064,18 +1063,18 @@ namespace ABCDmatrix
                 else if (BlockType == NetworkType.ShuntYserRLC)
                 {
                     ResistOhms = R_Zreal_TrRatio;
-                    inductorRadians = 2 * Math.PI * Frequency * LuHy_VF / 1e6;
+                    inductorReactance = 2 * Math.PI * Frequency * LuHy_VF / 1e6;
 
                     if (Cpf_LenMeters != 0)
                     {
-                        capacitorfarads = -1 / (2 * Math.PI * Frequency * Cpf_LenMeters / 1e12);
+                        capacitorImag = -1 / (2 * Math.PI * Frequency * Cpf_LenMeters / 1e12);
                     }
                     else
                     {
-                        capacitorfarads = 0;
+                        capacitorImag = 0;
                     }
 
-                    Result = inductorRadians + capacitorfarads;
+                    Result = inductorReactance + capacitorImag;
 
                     Impedance.real = ResistOhms;
                     Impedance.imag = Result;
