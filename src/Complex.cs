@@ -21,14 +21,14 @@ namespace ABCDmatrix
 
         public Complex(float real, float imag)
         {
-            this.real = Convert.ToDouble(real);
-            this.imag = Convert.ToDouble(imag);
+            this.real = real;
+            this.imag = imag;
         }
 
         public Complex(int real, int imag)
         {
-            this.real = Convert.ToDouble(real);
-            this.imag = Convert.ToDouble(imag);
+            this.real = real;
+            this.imag = imag;
         }
 
         public Complex()
@@ -45,20 +45,20 @@ namespace ABCDmatrix
 
         public Complex(float real)
         {
-            this.real = Convert.ToDouble(real);
+            this.real = real;
             imag = 0;
         }
 
         public Complex(int real)
         {
-            this.real = Convert.ToDouble(real);
+            this.real = real;
             imag = 0;
         }
 
         public Complex(Complex c1)
         {
             this.real = c1.real;
-            this.imag = c1.imag; ;
+            this.imag = c1.imag;
         }
 
         public static Complex operator +(Complex c1, Complex c2)
@@ -139,7 +139,7 @@ namespace ABCDmatrix
         public static Complex Exp(Complex c1)
         {
             // Uses e^z = cosh z + sinh z, e.g. z = j*pi gives about -1 + j0.
-            return new Complex(Cosh(c1) + Sinh(c1));
+            return Cosh(c1) + Sinh(c1);
         }
 
         public static Complex Log(Complex c1)
@@ -182,7 +182,7 @@ namespace ABCDmatrix
         {
             // Throws ArgumentException where cos z is exactly zero; Tanh behaves likewise when
             // cosh z is exactly zero.
-            return new Complex(Sin(c1) / Cos(c1));
+            return Sin(c1) / Cos(c1);
         }
 
         public static Complex Sinh(Complex c1)
@@ -201,7 +201,7 @@ namespace ABCDmatrix
 
         public static Complex Tanh(Complex c1)
         {
-            return new Complex(Sinh(c1) / Cosh(c1));
+            return Sinh(c1) / Cosh(c1);
         }
 
         public override bool Equals(object obj)
