@@ -596,7 +596,7 @@ namespace ABCDmatrix
                     StringBuilder mismatchString = new StringBuilder();
                     mismatchString.AppendFormat("Error - tile type does not match S2P file type.\n\r" +
                         "Tile type:\t\t\t{0} \n\rS2P file format character:\t{1}",
-                        (tile.BlockType).ToString(), item[2]);
+                        tile.BlockType, item[2]);
                     MessageBox.Show(mismatchString.ToString(), "Format mismatch", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
@@ -802,8 +802,7 @@ namespace ABCDmatrix
                     // shunt load of 1/Z11, so a one-port termination with no Z21 still works.
                     if (!LastTile)
                     {
-                        Complex det = new Complex();
-                        det = localSet.P11A * localSet.P22D - localSet.P12B * localSet.P21C;
+                        Complex det = localSet.P11A * localSet.P22D - localSet.P12B * localSet.P21C;
                         P0 = localSet.P11A / localSet.P21C;
                         P1 = det / localSet.P21C;
                         P2 = Complex.One / localSet.P21C;
@@ -837,8 +836,7 @@ namespace ABCDmatrix
 
                     if (!LastTile)
                     {
-                        Complex det = new Complex();
-                        det = localSet.P11A * localSet.P22D - localSet.P12B * localSet.P21C;
+                        Complex det = localSet.P11A * localSet.P22D - localSet.P12B * localSet.P21C;
                         // These are the Y-to-ABCD conversions, and each divides by Y21. The
                         // negative signs come from that conversion.
                         P0 = -localSet.P22D / localSet.P21C;
@@ -1199,7 +1197,7 @@ namespace ABCDmatrix
             double B = 2 * Math.PI * frequency * stubTermCpF * 1.0E-12;   // pF and Hz
             Y = Y + new Complex(0, B);
             Z = Complex.One / Y;   // get impedance
-            return (Z);
+            return Z;
         }
 
         /// <summary>
@@ -1244,8 +1242,7 @@ namespace ABCDmatrix
             }
 
             //interpolate
-            ParameterSet nextPoint = ParameterSet.Interpolate(LowF, HighF, Frequency);
-            return nextPoint;
+            return ParameterSet.Interpolate(LowF, HighF, Frequency);
         }
     }
 
