@@ -5,7 +5,7 @@ namespace ABCDmatrix
 		/// <summary>
 		/// Empty is zero, so an unset network slot means no network.
 		/// </summary>
-		Empty = 0x0,
+		Empty = 0,
 		ABCDparam,
 		Sparam,
 		Zparam,
