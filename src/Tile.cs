@@ -743,9 +743,7 @@ namespace ABCDmatrix
             //   or directly in the case where the exact frequency is in the file
 
             // matrix parameters usually normalized by lab line Z
-            Complex Zo = new Complex();
-            Zo.real = ReferenceResistance;
-            Zo.imag = 0.0;
+            Complex Zo = new Complex(ReferenceResistance);
 
             double inductorSusceptance;
             double capacitorImag;
@@ -810,7 +808,7 @@ namespace ABCDmatrix
                     }
                     else
                     {
-                        // last in list to prevent divose by O
+                        // last in list, to prevent a divide by zero
                         P0 = Complex.One;
                         P1 = Complex.Zero;
                         P2 = Complex.One / localSet.P11A;
@@ -846,7 +844,7 @@ namespace ABCDmatrix
                     }
                     else
                     {
-                        // last in list to prevent divose by O
+                        // last in list, to prevent a divide by zero
                         P0 = Complex.One;
                         P1 = Complex.Zero;
                         P2 = localSet.P11A;
@@ -885,7 +883,7 @@ namespace ABCDmatrix
                     }
                     else
                     {
-                        // last in list to prevent divose by O
+                        // last in list, to prevent a divide by zero
                         P0 = Complex.One;
                         P1 = Complex.Zero;
                         // The last S tile is treated as a one-port load with Z equal to
