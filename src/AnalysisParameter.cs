@@ -31,7 +31,7 @@ namespace ABCDmatrix
 			InputZFormat = ComplexFormat.MagnitudePhase;
 		}
 
-		#region " Properties "
+		#region Properties
 
 		#region Display Parameters
 		
@@ -48,7 +48,7 @@ namespace ABCDmatrix
 
 		#endregion
 
-		#region " Analysis Parameters "
+		#region Analysis Parameters
 
 		[Description("Frequency to Start the analysis.")]
 		[Category("Analysis Parameter")]
